@@ -110,8 +110,8 @@ public class Game
         manager.RccCanvs = Make<Canvas>("RccCanvs", true);
         manager.CarPlayer = Make<Rigidbody>("CarPlayer", true).gameObject;
         manager.Starter = new GameObject("Starter");
-        manager.enemyPlayer = Make<RCC_AICarController>("enemyPlayer", true).gameObject;
-        manager.enemyPlayer.GetComponent<RCC_AICarController>().enabled = false;
+        manager.enemyPlayer = New("enemyPlayer", true);
+        manager.enemyPlayer.AddComponent<RCC_AICarController>().enabled = false;
         manager.enemyPlayer.AddComponent<EneemyCar>().enabled = false;
         manager.mainCam = Make<VehicleCamera>("mainCam", true).gameObject;
         manager.mainCam.AddComponent<Cameraaa>().enabled = false;
@@ -141,8 +141,8 @@ public class Game
         manager.lights = new GameObject[3];
         for (int i = 0; i < manager.lights.Length; i++)
         {
-            manager.lights[i] = Make<Animator>("lights[" + i + "]", true).gameObject;
-            manager.lights[i].GetComponent<Animator>().enabled = false;
+            manager.lights[i] = New("lights[" + i + "]", true);
+            manager.lights[i].AddComponent<Animator>().enabled = false;
         }
         // Each level root holds [cutscene(shot, shot), shot, shot], the shape that every cutscene walks.
         manager.levels = new GameObject[10];
