@@ -308,11 +308,12 @@ public class GameManager : MonoBehaviour
         // fail guards the timeout check in Update. Clearing it here makes GameFail run only once
         // per attempt, even though set_time stays at or below 0.1.
         fail = false;
+        stopTime = false;
         wait();
     }
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             PauseMenue();
         }
@@ -397,8 +398,8 @@ public class GameManager : MonoBehaviour
         // minutes.
         float currentTime = set_time / 60;
         float displayTime = set_time % 60;
-        float minutes = Mathf.Floor(set_time / 60);
-        float seconds = set_time % 60;
+        float minutes = Mathf.Floor(Mathf.Round(set_time) / 60);
+        float seconds = Mathf.Round(set_time) % 60;
 
         timer_Text.text = "0" + minutes + ":" + Mathf.RoundToInt(seconds).ToString("D2");
         if (set_time <= 0.1 && fail == true)
@@ -509,6 +510,7 @@ public class GameManager : MonoBehaviour
         camebutton.SetActive(true);
         InfoPopUp.SetActive(false);
         infobutton.SetActive(true);
+        StopCoroutine("TimeScaless");
         Time.timeScale = 1;
     }
     IEnumerator StartInstruction()
@@ -573,6 +575,7 @@ public class GameManager : MonoBehaviour
             pause.SetActive(true);
         }
         instructionPopUp.SetActive(false);
+        StopCoroutine("TimeScaless");
         // Level is always one of 0 to 9 here, so waitStart always runs.
         if (Level == 0 || Level == 1 || Level == 2 || Level == 3 || Level == 4 || Level == 6 || Level == 7 || Level == 8 || Level == 5 | Level == 9)
         {
@@ -625,6 +628,7 @@ public class GameManager : MonoBehaviour
     {
         RccCanvs.enabled = true;
         pause.SetActive(false);
+        StopCoroutine("TimeScaless");
         pausebutton.SetActive(true);
         Settingbutton.SetActive(true);
         camebutton.SetActive(true);
@@ -682,6 +686,7 @@ public class GameManager : MonoBehaviour
     {
         GUIOF();
         Success = false;
+        stopTime = false;
         mainCam.GetComponent<VehicleCamera>().enabled = false;
         mainCam.GetComponent<Cameraaa>().enabled = true;
         mainCanvs.enabled = false;
@@ -815,7 +820,7 @@ public class GameManager : MonoBehaviour
     }
     public void wait()
     {
-        StartCoroutine(TimeScaless());
+        StartCoroutine("TimeScaless");
     }
     IEnumerator TimeScaless()
     {
@@ -857,8 +862,8 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(1f);
         Destroy(levels[Level].transform.GetChild(0).gameObject);
         mainCam.SetActive(true);
-        StartCoroutine(StartInstruction());
         GUIOn();
+        StartCoroutine(StartInstruction());
     }
     IEnumerator GOOD()
     {

@@ -49,6 +49,7 @@ namespace UnityEngine
                 ((GameObject)gone).transform.parent = null;
             }
             destroyed.Clear();
+            Input.keysHeldLastFrame = new HashSet<KeyCode>(Input.keysHeld);
         }
 
         // A scene load drops the old scene's behaviours and coroutines; statics stay.
@@ -59,9 +60,9 @@ namespace UnityEngine
             destroyed.Clear();
         }
 
-        internal static void Call(MonoBehaviour behaviour, string method)
+        internal static object Call(MonoBehaviour behaviour, string method)
         {
-            behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
+            return behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
         }
     }
 
@@ -175,10 +176,23 @@ namespace UnityEngine
         // Runs the routine at once up to its first yield.
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine coroutine = new Coroutine(routine);
+            Coroutine coroutine = new Coroutine(routine) { owner = this };
             Engine.coroutines.Add(coroutine);
             coroutine.Step();
             return coroutine;
+        }
+
+        // Started by the routine's method name, so that StopCoroutine can stop it by that name.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            Coroutine coroutine = StartCoroutine((IEnumerator)Engine.Call(this, methodName));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.coroutines.RemoveAll(coroutine => coroutine.owner == this && coroutine.methodName == methodName);
         }
 
         public static void print(object message)
@@ -190,6 +204,8 @@ namespace UnityEngine
     public class Coroutine
     {
         IEnumerator routine;
+        internal MonoBehaviour owner;
+        internal string methodName;
         internal int frame;
         internal double wakeAt;
 
@@ -314,10 +330,17 @@ namespace UnityEngine
     {
         // The keys that the host holds down for the coming frames.
         public static HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> keysHeldLastFrame = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key)
         {
             return keysHeld.Contains(key);
+        }
+
+        // True on the frame that the key went down.
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return keysHeld.Contains(key) && !keysHeldLastFrame.Contains(key);
         }
     }
 
@@ -326,6 +349,12 @@ namespace UnityEngine
         public static float Floor(float f)
         {
             return (float)Math.Floor(f);
+        }
+
+        // Halves go to the even number, as in Unity.
+        public static float Round(float f)
+        {
+            return (float)Math.Round(f);
         }
 
         // Halves go to the even number, as in Unity.

@@ -42,7 +42,7 @@ public class JobTests : Play
     [Fact]
     public void StartOkTurnsOnTheLightsThenTheRival()
     {
-        Start(3, "wait 10", "StartOk");
+        Start(3, "wait 8.5", "StartOk");
         Assert.Equal(1, Ads(12));
         Assert.Equal(1, Time.timeScale);
         Run("wait 0.6");
@@ -71,6 +71,7 @@ public class JobTests : Play
         Assert.Equal(1, Time.timeScale);
         Run("wait 1.3");
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal("00:00", manager.timer_Text.text);
         Assert.False(manager.skipPoup.activeSelf);
     }
 
@@ -88,7 +89,7 @@ public class JobTests : Play
     [Fact]
     public void FinishShowsTheLevelsAdThenTheSuccessPanel()
     {
-        Start(3, "wait 10", "StartOk", "wait 5", "finish", "wait 1.4");
+        Start(3, "wait 10", "StartOk", "wait 97", "finish", "wait 1.4");
         Assert.Equal(0, Ads(9));
         Assert.False(manager.mainCanvs.enabled);
         Assert.False(manager.TimerBar.activeSelf);
@@ -99,6 +100,7 @@ public class JobTests : Play
         Assert.False(manager.game_Success.activeSelf);
         Run("wait 2.5");
         Assert.True(manager.game_Success.activeSelf);
+        Assert.False(manager.game_fail.activeSelf);
         Assert.Equal(1, Ads(9));
     }
 
@@ -150,7 +152,7 @@ public class JobTests : Play
     [Fact]
     public void EscapePausesAndResumeGoesOn()
     {
-        Start(3, "wait 10", "StartOk", "wait 4", "esc");
+        Start(3, "wait 10", "StartOk", "wait 4", "esc", "esc");
         Assert.Equal(1, Ads(3));
         Assert.True(manager.pause.activeSelf);
         Assert.False(manager.RccCanvs.enabled);
@@ -161,6 +163,8 @@ public class JobTests : Play
         Assert.False(manager.pause.activeSelf);
         Assert.True(manager.RccCanvs.enabled);
         Assert.True(manager.pausebutton.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+        Run("esc", "Resume", "wait 1.3");
         Assert.Equal(1, Time.timeScale);
     }
 
@@ -177,6 +181,8 @@ public class JobTests : Play
         Assert.False(manager.InfoPopUp.activeSelf);
         Assert.True(manager.infobutton.activeSelf);
         Assert.True(manager.RccCanvs.enabled);
+        Assert.Equal(1, Time.timeScale);
+        Run("Info", "InfoOk", "wait 1.3");
         Assert.Equal(1, Time.timeScale);
     }
 
