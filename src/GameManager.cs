@@ -396,8 +396,6 @@ public class GameManager : MonoBehaviour
         // Example: set_time 100 gives minutes 1 and seconds 40, shown as "01:40". 150 gives
         // "02:30". The leading "0" is a fixed prefix, so this layout assumes fewer than 10
         // minutes.
-        float currentTime = set_time / 60;
-        float displayTime = set_time % 60;
         float minutes = Mathf.Floor(Mathf.Round(set_time) / 60);
         float seconds = Mathf.Round(set_time) % 60;
 
