@@ -783,11 +783,11 @@ public class GameManager : MonoBehaviour
         yield return null;
         imageFade.gameObject.SetActive(true);
         imageFade.enabled = true;
-        CanvasGroup Canvas = imageFade.GetComponent<CanvasGroup>();
-        Canvas.alpha = 0;
-        while (Canvas.alpha < 1)
+        CanvasGroup canvasGroup = imageFade.GetComponent<CanvasGroup>();
+        canvasGroup.alpha = 0;
+        while (canvasGroup.alpha < 1)
         {
-            Canvas.alpha += Time.deltaTime * 4;
+            canvasGroup.alpha += Time.deltaTime * 4;
             yield return new WaitForSeconds(0.01f);
         }
         StartCoroutine(ImageUnFade());
@@ -795,12 +795,12 @@ public class GameManager : MonoBehaviour
     IEnumerator ImageUnFade()
     {
         yield return new WaitForSeconds(1);
-        CanvasGroup Canvas = imageFade.GetComponent<CanvasGroup>();
-        Canvas.alpha = 1f;
-        print(Canvas.alpha);
-        while (Canvas.alpha > 0)
+        CanvasGroup canvasGroup = imageFade.GetComponent<CanvasGroup>();
+        canvasGroup.alpha = 1f;
+        print(canvasGroup.alpha);
+        while (canvasGroup.alpha > 0)
         {
-            Canvas.alpha -= Time.deltaTime * 4;
+            canvasGroup.alpha -= Time.deltaTime * 4;
             yield return new WaitForSeconds(0.01f);
         }
         imageFade.enabled = false;
