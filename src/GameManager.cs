@@ -575,7 +575,7 @@ public class GameManager : MonoBehaviour
         instructionPopUp.SetActive(false);
         StopCoroutine("TimeScaless");
         // Level is always one of 0 to 9 here, so waitStart always runs.
-        if (Level == 0 || Level == 1 || Level == 2 || Level == 3 || Level == 4 || Level == 6 || Level == 7 || Level == 8 || Level == 5 | Level == 9)
+        if (Level == 0 || Level == 1 || Level == 2 || Level == 3 || Level == 4 || Level == 6 || Level == 7 || Level == 8 || Level == 5 || Level == 9)
         {
             StartCoroutine(waitStart());
         }
