@@ -404,7 +404,3 @@ namespace UnityEngine.UI
         public string text;
     }
 }
-
-namespace UnityEngine.Advertisements
-{
-}
